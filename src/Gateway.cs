@@ -295,8 +295,8 @@ namespace GatewaySvc
 
         /// <summary>
         /// Owns the Modbus master passed in and starts talking to the device straight away:
-        /// LoadSettings runs at the end of the constructor, so building a Gateway costs a full
-        /// round of reads.
+        /// LoadSettings runs in the constructor, so building a Gateway costs a full round of reads;
+        /// then the clock timer starts.
         /// </summary>
         public Gateway(ModbusMaster master)
         {
@@ -315,6 +315,10 @@ namespace GatewaySvc
             // starts numbering the other modules after it.
             this.AddGatewayRegister();
             LoadSettings();
+
+            this.dispatcherTimer.Tick += dispatcherTimer_Tick;
+            this.dispatcherTimer.Interval = TimeSpan.FromSeconds(1);
+            this.dispatcherTimer.Start();
         }
 
         #endregion
@@ -901,7 +905,7 @@ namespace GatewaySvc
         }
 
         /// <summary>
-        /// This handler is not attached here, and the timer is never started in this class.
+        /// Runs each second on the timer started in the constructor: reads both clocks.
         /// </summary>
         private void dispatcherTimer_Tick(object sender, EventArgs e) 
         {

@@ -407,7 +407,8 @@ namespace GatewaySvc
             { PbrType2ir, Pbr2irRegCollection },
             { PbrType3i, Pbr3iRegCollection },
             { PbrType3imbd, Pbr3imbdRegCollection },
-            { PbrType3imdt, Pbr3imdtRegCollection }
+            { PbrType3imdt, Pbr3imdtRegCollection },
+            { PbrType3ir, Pbr3irRegCollection }
         };
 
         #endregion

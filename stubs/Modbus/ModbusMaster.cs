@@ -29,10 +29,14 @@ namespace Modbus.Device
             body[2] = subFunction;
             body[3] = (byte)data.Length;
             Array.Copy(data, 0, body, 4, data.Length);
-            _port.DiscardInBuffer();
-            RtuFrame.Write(_port, body);
-
-            byte[] reply = RtuFrame.Read(_port, _port.ReadTimeout);
+            byte[] reply;
+            // One transaction at a time: the program also asks from a background thread.
+            lock (_port)
+            {
+                _port.DiscardInBuffer();
+                RtuFrame.Write(_port, body);
+                reply = RtuFrame.Read(_port, _port.ReadTimeout);
+            }
             if (reply == null || !RtuFrame.IsCrcValid(reply)) return null;
             if ((address != 0 && reply[0] != address) || reply[1] != RtuFrame.ClpFunction || reply[2] != subFunction) return null;
             byte[] result = new byte[reply[3]];
