@@ -23,12 +23,7 @@ namespace Modbus.Device
         /// </summary>
         internal byte[] Request(byte address, byte subFunction, byte[] data)
         {
-            byte[] body = new byte[4 + data.Length];
-            body[0] = address;
-            body[1] = RtuFrame.ClpFunction;
-            body[2] = subFunction;
-            body[3] = (byte)data.Length;
-            Array.Copy(data, 0, body, 4, data.Length);
+            byte[] body = RtuFrame.ClpBody(address, RtuFrame.ClpFunction, subFunction, data);
             byte[] reply;
             // One transaction at a time: the program also asks from a background thread.
             lock (_port)

@@ -2,7 +2,6 @@
 // gateway's function.
 namespace Modbus.Extensions.Bsh2
 {
-    using System;
     using System.IO.Ports;
     using Modbus.Device;
 
@@ -26,13 +25,7 @@ namespace Modbus.Extensions.Bsh2
         /// </summary>
         public void Reply(byte[] request, byte[] data)
         {
-            byte[] body = new byte[4 + data.Length];
-            body[0] = Address;
-            body[1] = request[1];
-            body[2] = request[2];
-            body[3] = (byte)data.Length;
-            Array.Copy(data, 0, body, 4, data.Length);
-            Send(body);
+            Send(RtuFrame.ClpBody(Address, request[1], request[2], data));
         }
 
         /// <summary>

@@ -37,6 +37,21 @@ namespace Modbus.Device
             return frame[frame.Length - 2] == (byte)(crc & 0xFF) && frame[frame.Length - 1] == (byte)(crc >> 8);
         }
 
+        /// <summary>
+        /// Frame of the gateway's function without its CRC: address, function, sub-function,
+        /// byte count, data.
+        /// </summary>
+        public static byte[] ClpBody(byte address, byte function, byte subFunction, byte[] data)
+        {
+            byte[] body = new byte[4 + data.Length];
+            body[0] = address;
+            body[1] = function;
+            body[2] = subFunction;
+            body[3] = (byte)data.Length;
+            Array.Copy(data, 0, body, 4, data.Length);
+            return body;
+        }
+
         public static void Write(SerialPort port, byte[] body)
         {
             byte[] frame = new byte[body.Length + 2];
