@@ -776,8 +776,8 @@ namespace GatewaySvc
             {
                 if (!CheckConsistency()) return;
 
-                // At most 256 words are written; more entries than that throw, and the catch-all
-                // drops the error.
+                // At most 256 words are written; more entries than that throw, and the error is
+                // shown.
                 ushort[] result = new ushort[256];
                 ushort pos = 0;
 
@@ -803,13 +803,17 @@ namespace GatewaySvc
                 // Trimmed so that only the words filled in are written.
                 Array.Resize(ref result, pos);
 
-                ModbusMasterClp.WriteConfigOfModules(_master, MbAddress, result);
+                // Sent to the device's current address, not to one edited and not yet written.
+                if (!ModbusMasterClp.WriteConfigOfModules(_master, _curMbAddress, result))
+                    MessageBox.Show("Не удалось записать карту устройств.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             catch (System.IO.IOException)
             {
+                MessageBox.Show("Не удалось записать карту устройств.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             catch
             { 
+                MessageBox.Show("Не удалось записать карту устройств.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 
@@ -818,7 +822,7 @@ namespace GatewaySvc
             try
             {
                 ushort[] result;
-                if (!ModbusMasterClp.ReadConfigOfModules(_master, MbAddress, out result)) return;
+                if (!ModbusMasterClp.ReadConfigOfModules(_master, _curMbAddress, out result)) return;
 
                 // The list is rebuilt only after a good read; the gateway module goes back first,
                 // as in RemoveAllPbrs.
@@ -834,7 +838,7 @@ namespace GatewaySvc
                     byte type = (byte)((result[i] & 0xff00) >> 8);
                     int numOfRegs = result[i++] & 0x00ff;
                     // Reads the second header word. A map that ends right after the first one
-                    // throws, and the catch clears nothing back.
+                    // throws, and the catch shows the error but clears nothing back.
                     byte mbAddr = (byte)((result[i++] & 0xff00) >> 8);
 
                     Pbr pbr = new Pbr((byte)j, mbAddr, type, this);
@@ -859,9 +863,11 @@ namespace GatewaySvc
             }
             catch (System.IO.IOException)
             {
+                MessageBox.Show("Не удалось прочитать карту устройств.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             catch
             {
+                MessageBox.Show("Не удалось прочитать карту устройств.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 
@@ -884,7 +890,7 @@ namespace GatewaySvc
                 data[1] = 2;
                 tempF = false;
             }
-            ModbusMasterClp.SendCmdToModule(_master, MbAddress, data);            
+            ModbusMasterClp.SendCmdToModule(_master, _curMbAddress, data);            
         }
 
 
@@ -918,10 +924,9 @@ namespace GatewaySvc
         {            
             ushort[] time = new ushort[2];
             uint t = (uint)ModbusUtility.DateTimeToUnixTimeStamp(DateTime.Now.ToLocalTime());
-            // The high word goes first when written, the opposite order to how GetGwDateTime reads
-            // it.
-            time[0] = ModbusUtility.HiWord(t);
-            time[1] = ModbusUtility.LoWord(t);
+            // The low word goes first, as GetGwDateTime reads it.
+            time[0] = ModbusUtility.LoWord(t);
+            time[1] = ModbusUtility.HiWord(t);
             ModbusMasterClp.WriteConfig(_master, _curMbAddress, 32, time);            
         }
     }

@@ -145,7 +145,9 @@ namespace GatewaySvc
         /// <param name="e"></param>
         private void Button_Click_5(object sender, RoutedEventArgs e)
         {
-            MainM.Gw.SaveConfig();
+            // SaveConfig stops at the first failed write and returns false.
+            if (!MainM.Gw.SaveConfig())
+                MessageBox.Show("Не удалось записать конфигурацию.", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
         }
 
         /// <summary>
@@ -327,8 +329,11 @@ namespace GatewaySvc
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // RunWorkerCompleted runs on the UI thread that started the worker, so PrepareLog runs
-            // only after ReadLog has returned.
-            MainM.Gw.PrepareLog();
+            // only after ReadLog has returned; a read that threw shows its error instead.
+            if (e.Error != null)
+                MessageBox.Show("Не удалось прочитать лог.\n" + e.Error.Message, "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
+            else
+                MainM.Gw.PrepareLog();
 
             // Прячем WaitPanel
             waitPanel.Visibility = Visibility.Hidden;

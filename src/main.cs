@@ -25,9 +25,7 @@ namespace GatewaySvc
                 if (value != _title)
                 {
                     _title = value;
-                    // Raises "CurProject" rather than "Title", so bindings to Title do not
-                    // refresh.
-                    OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("CurProject"));
+                    OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("Title"));
                 }
             }
         }
@@ -305,8 +303,8 @@ namespace GatewaySvc
                         }
                 }
             }
-            FoundDevices = new List<string>();
-            FoundDevices.Add(res);
+            // Filled before it is set, so the change notice carries the device.
+            FoundDevices = new List<string>() { res };
         }
         public void ConnectToDevice()
         {

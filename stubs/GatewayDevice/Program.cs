@@ -165,7 +165,8 @@ static class Program
     }
 
     /// <summary>
-    /// One-byte values come in the low byte, 32-bit ones high word first.
+    /// One-byte values come in the low byte, 32-bit ones high word first; the clock low word first,
+    /// as it is read.
     /// </summary>
     static bool WriteParam(byte param, byte index, ushort[] words)
     {
@@ -177,7 +178,7 @@ static class Program
             case 18: timeouts[index] = (words[0] << 16) | words[1]; return true;
             case 32:
                 if (words.Length < 2) return false;
-                clockOffset = (uint)((words[0] << 16) | words[1]) - ModbusUtility.DateTimeToUnixTimeStamp(DateTime.Now);
+                clockOffset = (uint)(words[0] | (words[1] << 16)) - ModbusUtility.DateTimeToUnixTimeStamp(DateTime.Now);
                 return true;
             case 128: pbAddress1 = (byte)words[0]; return true;
             case 129: pbAddress2 = (byte)words[0]; return true;
