@@ -114,6 +114,8 @@ namespace GatewaySvc
             {
                 throw new System.ArgumentNullException("parent");
             }
+            // Stays null for the gateway's own module, which is not a Pbr.
+            _parent = parent as Pbr;
             // Uses the same default type value as Pbr.
             RegCollection = PbrConstants.PbrRegCollection[(byte)204];
             Address = 0x0000;
