@@ -841,6 +841,8 @@ namespace GatewaySvc
                     // throws, and the catch shows the error but clears nothing back.
                     byte mbAddr = (byte)((result[i++] & 0xff00) >> 8);
 
+                    // The first word's high byte is the module address and the second's its
+                    // type, so these names are swapped; the constructor takes (type, address).
                     Pbr pbr = new Pbr((byte)j, mbAddr, type, this);
 
                     // The constructor may add default registers, so they are cleared before the
