@@ -75,7 +75,7 @@ namespace GatewaySvc
         /// <summary>
         /// Default type; the one-argument Register constructor also uses this value.
         /// </summary>
-        private byte _type = 204;
+        private byte _type = PbrConstants.PbrType2i;
         #region конструкторы
         public Pbr(byte id, Gateway parent)
             : base(id, parent)
@@ -86,7 +86,7 @@ namespace GatewaySvc
             }
             // Equal to the default field value, so this assignment does nothing and the explicit
             // AddRegister below supplies the first register.
-            Type = 204;
+            Type = PbrConstants.PbrType2i;
             AddRegister();
         }
         public Pbr(byte id, byte type, byte address, Gateway parent)

@@ -117,7 +117,7 @@ namespace GatewaySvc
             // Stays null for the gateway's own module, which is not a Pbr.
             _parent = parent as Pbr;
             // Uses the same default type value as Pbr.
-            RegCollection = PbrConstants.PbrRegCollection[(byte)204];
+            RegCollection = PbrConstants.PbrRegCollection[PbrConstants.PbrType2i];
             Address = 0x0000;
         }
         public Register(ushort address, Pbr parent, byte pbrType)
