@@ -514,8 +514,7 @@ namespace GatewaySvc
                 if (ModbusMasterClp.ReadConfig(_master, _curMbAddress, 17, (byte)i, ref result))
                 {
                     // Two byte-swapped words make one 32-bit value, high word first.
-                    int s =  (ModbusUtility.ReverseBytes16(result[0]) << 16) | (ModbusUtility.ReverseBytes16(result[1])) ;
-                    this.PortBaudrates[i] = s;
+                    this.PortBaudrates[i] = (ModbusUtility.ReverseBytes16(result[0]) << 16) | (ModbusUtility.ReverseBytes16(result[1]));
                 }
             }
 
@@ -555,8 +554,7 @@ namespace GatewaySvc
         public bool SaveConfig()
         {
             ushort[] data = new ushort[1];
-            Array.Resize(ref data, 1);
-            data[0] = (ushort)MbAddress;
+            data[0] = MbAddress;
             if (!ModbusMasterClp.WriteConfig(_master, _curMbAddress, 4, data)) return false;
             // After the address is written, all later writes go to the new address.
             _curMbAddress = MbAddress;
@@ -574,7 +572,6 @@ namespace GatewaySvc
                 if (!ModbusMasterClp.WriteConfig(_master, _curMbAddress, 17, (byte)i, data)) return false;
             }
 
-            Array.Resize(ref data, 2);
             for (int i = 0; i < 5; i++)
             {
                 ushort hiWord = (ushort)((PortTouts[i] & 0xFFFF0000) >> 16);
@@ -587,14 +584,14 @@ namespace GatewaySvc
             if (IsUseProfibus1)
             {
                 Array.Resize(ref data, 1);
-                data[0] = (ushort)PbAddress1;
+                data[0] = PbAddress1;
                 if (!ModbusMasterClp.WriteConfig(_master, _curMbAddress, 128, data)) return false;
             }
 
             if (IsUseProfibus2)
             {
                 Array.Resize(ref data, 1);
-                data[0] = (ushort)PbAddress2;
+                data[0] = PbAddress2;
                 if (!ModbusMasterClp.WriteConfig(_master, _curMbAddress, 129, data)) return false;
             }
 
@@ -632,7 +629,6 @@ namespace GatewaySvc
                     LogRecord record = new LogRecord();
                     record.UTime = BitConverter.ToUInt32(log, i);
                     record.Param = BitConverter.ToUInt32(log, i + 4);
-                    DateTime t = ModbusUtility.UnixTimeStampToDateTime(record.UTime);
 
                     LogItem item = new LogItem();
                     item.Id = id++;
@@ -642,9 +638,8 @@ namespace GatewaySvc
                     item.Type = (record.Param << 31) >> 31;
                     item.Level = (record.Param << 29) >> 30;
                     item.Event = (record.Param << 21) >> 24;
-                    string levelStr = string.Empty;
                     StringBuilder description = new StringBuilder();
-                    switch ((uint)item.Event)
+                    switch (item.Event)
                     {
                         case 2:
                             // For event 2 the reset source is bits 11-18.

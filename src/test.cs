@@ -181,10 +181,6 @@ namespace GatewaySvc
                         }
                 }
             }
-            catch (Exception)
-            {
-                throw;
-            }
             finally
             {
                 // Runs on success and on failure, so the port is released for the next test or
