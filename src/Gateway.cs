@@ -309,7 +309,7 @@ namespace GatewaySvc
             this.Modules = new ObservableCollection<Module>();
             // Any change to the module list recomputes byte positions, so the handler must be
             // attached before the gateway module is added.
-            this.Modules.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Pbrs_CollectionChanged);
+            this.Modules.CollectionChanged += Modules_CollectionChanged;
 
             // The gateway module is always first in the list; UpdateInfo gives it bytes 0 - 1 and
             // starts numbering the other modules after it.
@@ -331,7 +331,7 @@ namespace GatewaySvc
             this.dispatcherTimer.Stop();
         }
 
-        private void Pbrs_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        private void Modules_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             this.UpdateInfo();
         }
@@ -830,15 +830,13 @@ namespace GatewaySvc
                     if (result[i] == 0)
                         break;
 
-                    byte type = (byte)((result[i] & 0xff00) >> 8);
+                    byte mbAddr = (byte)((result[i] & 0xff00) >> 8);
                     int numOfRegs = result[i++] & 0x00ff;
                     // Reads the second header word. A map that ends right after the first one
                     // throws, and the catch shows the error but clears nothing back.
-                    byte mbAddr = (byte)((result[i++] & 0xff00) >> 8);
+                    byte type = (byte)((result[i++] & 0xff00) >> 8);
 
-                    // The first word's high byte is the module address and the second's its
-                    // type, so these names are swapped; the constructor takes (type, address).
-                    Pbr pbr = new Pbr((byte)j, mbAddr, type, this);
+                    Pbr pbr = new Pbr((byte)j, type, mbAddr, this);
 
                     // The constructor may add default registers, so they are cleared before the
                     // read ones are added.
@@ -869,7 +867,7 @@ namespace GatewaySvc
         }
 
 
-        bool tempF;
+        bool _secondCmdNext;
         /// <summary>
         /// Each call alternates the second word between 1 and 2.
         /// </summary>
@@ -877,15 +875,15 @@ namespace GatewaySvc
         {            
             ushort[] data = new ushort[2];
             data[0] = 19713;
-            if (!tempF) 
+            if (!_secondCmdNext) 
             {
                 data[1] = 1;
-                tempF = true;
+                _secondCmdNext = true;
             }
             else
             { 
                 data[1] = 2;
-                tempF = false;
+                _secondCmdNext = false;
             }
             ModbusMasterClp.SendCmdToModule(_master, _curMbAddress, data);            
         }

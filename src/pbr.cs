@@ -126,7 +126,7 @@ namespace GatewaySvc
         {
             Register reg = new Register(address, this, Type);
             Registers.Add(reg);
-            return reg.GetNumberOfRegisers();
+            return reg.GetNumberOfRegisters();
         }
         public void RemoveRegister(Register register)
         {

@@ -146,7 +146,7 @@ namespace GatewaySvc
             }
             else
             {
-                // Unknown type gives an empty collection, so GetNumberOfRegisers returns 0 for
+                // Unknown type gives an empty collection, so GetNumberOfRegisters returns 0 for
                 // such registers.
                 RegCollection = new Dictionary<ushort, RegisterDescription>();
             }
@@ -156,7 +156,7 @@ namespace GatewaySvc
         {
             _parent.RemoveRegister(this);
         }
-        public int GetNumberOfRegisers()
+        public int GetNumberOfRegisters()
         {
             RegisterDescription value;
             if (RegCollection.TryGetValue(Address, out value))
