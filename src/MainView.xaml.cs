@@ -179,8 +179,8 @@ namespace GatewaySvc
         {
             if (e.Parameter is Gateway)
             {
-                // A new PBR is allowed only if 3 more bytes fit. With a maximum of 256 and 254
-                // bytes used, a PBR (257) is refused while a register (256) still fits.
+                // A new PBR is allowed only if 3 more bytes fit. With the maximum of 128 and 126
+                // bytes used, a PBR (129) is refused while a register (128) still fits.
                 if (MainM.Gw.NumberOfBytes + 3 <= MainM.Gw.MaxNumberOfBytes)
                 {
                     // Handled is set only when the limit holds. Otherwise CanExecute keeps its
